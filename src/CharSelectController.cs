@@ -322,13 +322,14 @@ public class CharSelectController : MonoBehaviour {
 	IEnumerator Transition () {
 		float t = 0.0f;
 		Vector3 startingPos = TheCamera.transform.position;
-		// CamMoving is never cleared inside this loop, so the buttons stay hidden until something
-		// outside this method sets CamMoving back to false.
+		// CamMoving stays true while the loop runs, so the buttons stay hidden until the camera is at
+		// the target.
 		while (t < 1.0f) {
 			t += Time.deltaTime * (Time.timeScale / transitionDuration);
 			TheCamera.transform.position = Vector3.Lerp (startingPos, target.position, t);
 			yield return 0;
 		}
+		CamMoving = false;
 	}
 
 	IEnumerator ResetButtons () {

@@ -14,9 +14,11 @@ public abstract class Play
 {
 	protected Play()
 	{
+		// Localise's strings are statics: its own Start puts them back to English.
+		CultureInfo.CurrentUICulture = new CultureInfo("en-GB");
+		Engine.Send(new GameObject("Localise").AddComponent<Localise>(), "Start");
 		Engine.Reset();
 		Scenes.Register();
-		CultureInfo.CurrentUICulture = new CultureInfo("en-GB");
 		GameManager.TestMode = GameManager.StartGame = GameManager.GameOver = GameManager.MidWavePassed = false;
 		GameManager.points = GameManager.WhichLevel = 0;
 		GameManager.NewSpawnSpeed = GameManager.growSpeed = 1.2f;

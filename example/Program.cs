@@ -81,13 +81,14 @@ public static class Host
 
 	static string Changes((HashSet<GameObject> shown, Dictionary<Text, string> texts) a, (HashSet<GameObject> shown, Dictionary<Text, string> texts) b)
 	{
-		var lines = new List<string>();
-		foreach (GameObject go in b.shown.Where(o => !a.shown.Contains(o) && !(o.transform.parent is Transform p && b.shown.Contains(p.gameObject) && !a.shown.Contains(p.gameObject))))
-			lines.Add("+ " + go.name);
-		foreach (GameObject go in a.shown.Where(o => !b.shown.Contains(o) && !(o.transform.parent is Transform p && a.shown.Contains(p.gameObject) && !b.shown.Contains(p.gameObject))))
-			lines.Add("- " + go.name);
+		var lines = Came(a.shown, b.shown).Select(o => "+ " + o.name).Concat(Came(b.shown, a.shown).Select(o => "- " + o.name)).ToList();
 		foreach (var t in b.texts)
 			if (t.Value != "" && (!a.texts.TryGetValue(t.Key, out string old) || old != t.Value)) lines.Add(t.Key.name + ": " + t.Value);
 		return string.Concat(lines.Select(l => l + "\n"));
 	}
+
+	/// <summary>Objects shown in 'to' but not in 'from', without the children of one that came with them.</summary>
+	static IEnumerable<GameObject> Came(HashSet<GameObject> from, HashSet<GameObject> to)
+		=> to.Where(o => !from.Contains(o) && !(o.transform.parent is Transform p && to.Contains(p.gameObject) && !from.Contains(p.gameObject)));
+
 }

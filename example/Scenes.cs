@@ -115,15 +115,15 @@ public static class Scenes
 		return Prefab(go);
 	}
 
-	static GameObject Dot(string name, Color color, bool white, GameObject flash, GameObject points)
+	static GameObject Dot(string name, Color color, bool white, GameObject flash, GameObject points, GameObject parent = null)
 	{
-		var go = Obj(name, tag: "Dot");
+		var go = Obj(name, parent, tag: "Dot");
 		Add<SpriteRenderer>(go, s => s.color = color);
 		Add<CircleCollider2D>(go);
 		Add<TrailRenderer>(go);
 		Add<AudioSource>(go);
 		Add<MoveIn>(go, m => { m.WhiteBall = white; m.StartScale = new Vector3(0.5f, 0.5f, 0.5f); m.targetScale = new Vector3(3, 3, 3); m.Flash = flash; m.Points1 = points; });
-		return Prefab(go);
+		return go;
 	}
 
 	static GameObject CenterDot(bool shrinksAtGameOver)
@@ -162,7 +162,7 @@ public static class Scenes
 		var flash = Flash();
 		var points1 = PointsPrefab("Points1");
 		Color[] fireColors = { Red, Blue, Green, Yellow, Color.white };
-		GameObject[] dots = fireColors.Select((c, i) => Dot(new[] { "RedDot", "BlueDot", "GreenDot", "YellowDot", "WhiteDot" }[i], c, i == 4, flash, points1)).ToArray();
+		GameObject[] dots = fireColors.Select((c, i) => Prefab(Dot(new[] { "RedDot", "BlueDot", "GreenDot", "YellowDot", "WhiteDot" }[i], c, i == 4, flash, points1))).ToArray();
 		float[] quarters = { 0, 90, 180, 270 };
 		Color[][] orders = { new[] { Red, Blue, Green, Yellow }, new[] { Blue, Yellow, Red, Green }, new[] { Green, Red, Yellow, Blue } };
 		GameObject[] spinnerSets = orders.Select((order, n) =>
@@ -181,12 +181,7 @@ public static class Scenes
 			// Three segments with the gap facing right: a quarter turn brings it under the top spawner.
 			SpinHolder(set, new[] { Blue, Green, Yellow }, new float[] { 90, 180, 270 });
 			var top = Spawner("TopSpawner", set, 90, "Untagged");
-			var white = Obj("WhiteDot", top, tag: "Dot");
-			Add<SpriteRenderer>(white);
-			Add<CircleCollider2D>(white);
-			Add<TrailRenderer>(white);
-			Add<AudioSource>(white);
-			Add<MoveIn>(white, m => { m.WhiteBall = true; m.StartScale = new Vector3(0.5f, 0.5f, 0.5f); m.targetScale = new Vector3(3, 3, 3); m.Flash = flash; m.Points1 = points1; m.WhichSpawnPoint = top; });
+			Dot("WhiteDot", Color.white, true, flash, points1, top).GetComponent<MoveIn>().WhichSpawnPoint = top;
 			return Prefab(set);
 		}).ToArray();
 
@@ -375,8 +370,8 @@ public static class Scenes
 			t.WhiteMustHitText = Message("WhiteMustHitText", canvas, GetText.State.WhiteMustHitCenter, false).gameObject;
 			t.TryWhiteAgainText = Message("TryWhiteAgainText", canvas, GetText.State.TryWhiteAgain, false).gameObject;
 			t.WellDoneText = Message("WellDoneText", canvas, GetText.State.WellDoneReady, false).gameObject;
-			t.ColorDot = Dot("RedDot", Red, false, flash, points1);
-			t.WhiteDot = Dot("WhiteDot", Color.white, true, flash, points1);
+			t.ColorDot = Prefab(Dot("RedDot", Red, false, flash, points1));
+			t.WhiteDot = Prefab(Dot("WhiteDot", Color.white, true, flash, points1));
 			t.SpawnPoint = spawn;
 		});
 	}

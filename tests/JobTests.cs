@@ -12,13 +12,6 @@ using Xunit;
 
 public class JobTests : Play
 {
-	static void StartEndless()
-	{
-		Load("Game");
-		Tap("MenuManager.StartGame");
-		WaitUntil(() => GameObject.FindGameObjectWithTag("SpinSet") != null);
-	}
-
 	static void StartLevel(int level)
 	{
 		Load("Game");

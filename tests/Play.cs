@@ -40,6 +40,14 @@ public abstract class Play
 		Host.Do("load " + scene);
 	}
 
+	protected static GameManager StartEndless()
+	{
+		Load("Game");
+		Tap("MenuManager.StartGame");
+		WaitUntil(() => GameObject.FindGameObjectWithTag("SpinSet") != null);
+		return Script<GameManager>();
+	}
+
 	protected static void Wait(float seconds) => Engine.Run(seconds);
 	protected static void Tap(string call) => Host.Do(call);
 

@@ -11,14 +11,6 @@ using Xunit;
 
 public class RuleTests : Play
 {
-	static GameManager StartEndless()
-	{
-		Load("Game");
-		Tap("MenuManager.StartGame");
-		WaitUntil(() => GameObject.FindGameObjectWithTag("SpinSet") != null);
-		return Script<GameManager>();
-	}
-
 	static object Call(object target, string method) => target.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(target, null);
 
 	[Theory]

@@ -58,12 +58,12 @@ public static class Host
 	{
 		const float startX = 500;
 		Input.mousePosition = new Vector3(startX, 300, 0);
-		Input.CurrentTouch = new Touch { phase = TouchPhase.Began, position = Input.mousePosition };
+		Input.CurrentTouch = new Touch { phase = TouchPhase.Began };
 		Engine.Step();
 		for (int i = 1; i <= 10; i++)
 		{
 			Input.mousePosition = new Vector3(startX + dx * i / 10, 300, 0);
-			Input.CurrentTouch = new Touch { phase = TouchPhase.Moved, position = Input.mousePosition };
+			Input.CurrentTouch = new Touch { phase = TouchPhase.Moved };
 			Engine.Step();
 		}
 		Input.CurrentTouch = null;

@@ -8,7 +8,6 @@ namespace UnityEngine
 	{
 		public float x, y, z;
 		public Vector3(float x, float y, float z) { this.x = x; this.y = y; this.z = z; }
-		public Vector3(float x, float y) : this(x, y, 0) { }
 
 		public static Vector3 zero => new Vector3(0, 0, 0);
 		public static Vector3 one => new Vector3(1, 1, 1);
@@ -127,11 +126,7 @@ namespace UnityEngine
 		public Color(float r, float g, float b) : this(r, g, b, 1) { }
 		public static Color white => new Color(1, 1, 1, 1);
 		public static Color green => new Color(0, 1, 0, 1);
-		public static Color red => new Color(1, 0, 0, 1);
-		public static Color blue => new Color(0, 0, 1, 1);
-		public static Color yellow => new Color(1, 0.92156863f, 0.015686275f, 1);
 		public static Color black => new Color(0, 0, 0, 1);
-		public static Color clear => new Color(0, 0, 0, 0);
 		static float Sq(float f) => f * f;
 		public static bool operator ==(Color p, Color q) => Sq(p.r - q.r) + Sq(p.g - q.g) + Sq(p.b - q.b) + Sq(p.a - q.a) < 9.99999944E-11f;
 		public static bool operator !=(Color p, Color q) => !(p == q);
@@ -164,7 +159,7 @@ namespace UnityEngine
 
 	public static class Time
 	{
-		internal static double now, fixedNow;
+		internal static double now;
 		public static float timeScale = 1;
 		public static float deltaTime { get; internal set; }
 		public static float time => (float)now;

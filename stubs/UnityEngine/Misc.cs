@@ -28,7 +28,6 @@ namespace UnityEngine
 
 		public static int GetInt(string key, int defaultValue = 0) => values.TryGetValue(key, out int v) ? v : defaultValue;
 		public static void SetInt(string key, int value) { values[key] = value; Save(); }
-		public static bool HasKey(string key) => values.ContainsKey(key);
 		public static void DeleteAll() { values.Clear(); file = null; }
 		public static IReadOnlyDictionary<string, int> All => values;
 
@@ -38,9 +37,9 @@ namespace UnityEngine
 		}
 	}
 
-	public enum KeyCode { None, Return, LeftArrow, RightArrow, Space }
+	public enum KeyCode { None, Return }
 	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
-	public struct Touch { public TouchPhase phase; public Vector2 position; }
+	public struct Touch { public TouchPhase phase; }
 
 	public static class Input
 	{
@@ -73,7 +72,6 @@ namespace UnityEngine
 	{
 		public bool isPlaying { get; private set; }
 		public void Play() => isPlaying = true;
-		public void Stop() => isPlaying = false;
 	}
 
 	public static class AudioListener

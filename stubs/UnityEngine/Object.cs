@@ -204,7 +204,7 @@ namespace UnityEngine
 				if (t != typeof(MonoBehaviour))
 					foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 						// Scripts keep only their public (serialised) fields; engine components keep all their state.
-						if (t.Assembly == stubs || f.IsPublic || f.IsDefined(typeof(SerializeField)))
+						if (t.Assembly == stubs || f.IsPublic)
 							list.Add(f);
 			return cache[type] = list.ToArray();
 		}
@@ -226,7 +226,4 @@ namespace UnityEngine
 			return value;
 		}
 	}
-
-	[AttributeUsage(AttributeTargets.Field)]
-	public sealed class SerializeField : Attribute { }
 }

@@ -42,15 +42,12 @@ namespace UnityEngine
 		public Collider2D collider { get; internal set; }
 		public GameObject gameObject => collider.gameObject;
 		public Transform transform => collider.transform;
-		public Rigidbody2D rigidbody => collider.attachedRigidbody;
 	}
 
 	public struct RaycastHit2D
 	{
 		public Collider2D collider { get; internal set; }
 		public Transform transform => collider?.transform;
-		public Vector2 point { get; internal set; }
-		public float distance { get; internal set; }
 	}
 
 	public static class Physics2D
@@ -125,7 +122,7 @@ namespace UnityEngine
 					if (b > 0 || disc < 0) continue;
 					t = -b - (float)Math.Sqrt(disc);
 				}
-				if (t <= bestT && (best.collider is null || t < bestT)) { bestT = t; best = new RaycastHit2D { collider = c, point = origin + d * t, distance = t }; }
+				if (t <= bestT && (best.collider is null || t < bestT)) { bestT = t; best = new RaycastHit2D { collider = c }; }
 			}
 			return best;
 		}

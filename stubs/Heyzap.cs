@@ -1,6 +1,7 @@
 // Stand-in for the Heyzap ad SDK (not rebuilt): Fetch makes an ad ready and says "available";
-// Show of a ready ad says "show" then "hide" (rewarded: also "incentivized_result_complete") and
-// uses the ad up; Show with none ready says "failed". One display listener is kept per ad type.
+// Show of a ready ad logs that it is shown, says "show" then "hide" (rewarded: also
+// "incentivized_result_complete") and uses the ad up; Show with none ready says "failed". One
+// display listener is kept per ad type.
 using System;
 using UnityEngine;
 
@@ -43,6 +44,7 @@ namespace Heyzap
 		{
 			if (!ready) { listener?.Invoke("failed", "default"); return; }
 			ready = false;
+			Debug.Log(rewarded ? "Rewarded ad shown" : "Video ad shown");
 			listener?.Invoke("show", "default");
 			if (rewarded) listener?.Invoke("incentivized_result_complete", "default");
 			listener?.Invoke("hide", "default");

@@ -1,7 +1,8 @@
 // Stand-in for the in-app purchasing service (UnityEngine.Purchasing; billing, not rebuilt). It
 // answers unpaid: Initialize hands the listener a controller with the configured products,
 // InitiatePurchase fails, RestoreTransactions hands ProcessPurchase only the products that a
-// test's own call marked as owned, RefreshAppReceipt fails.
+// test's own call marked as owned, RefreshAppReceipt fails. A scene's store button (IAPButton) asks
+// the same store: only a product that a test's own call marked completes.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -94,7 +95,7 @@ namespace UnityEngine.Purchasing
 
 	public static class UnityPurchasing
 	{
-		static readonly HashSet<string> owned = new HashSet<string>();
+		internal static readonly HashSet<string> owned = new HashSet<string>();
 
 		/// <summary>Test-side only: the store will report this product as bought by this player.</summary>
 		public static void MarkOwnedForTest(string productId) => owned.Add(productId);
@@ -124,6 +125,21 @@ namespace UnityEngine.Purchasing
 			}
 
 			public void RefreshAppReceipt(Action<string> successCallback, Action errorCallback) => errorCallback();
+		}
+	}
+
+	/// <summary>The store button that codeless purchasing puts into a scene: a tap buys its product.</summary>
+	public class IAPButton : MonoBehaviour
+	{
+		public string productId;
+		public Events.UnityEvent onPurchaseComplete = new Events.UnityEvent();
+		public Events.UnityEvent onPurchaseFailed = new Events.UnityEvent();
+
+		public void PurchaseProduct()
+		{
+			if (UnityPurchasing.owned.Contains(productId)) { onPurchaseComplete.Invoke(); return; }
+			Debug.Log("Purchase failed: " + productId + ", " + PurchaseFailureReason.PurchasingUnavailable);
+			onPurchaseFailed.Invoke();
 		}
 	}
 }

@@ -57,11 +57,11 @@ namespace UnityEngine
 			return root;
 		}
 
-		/// <summary>Loads a scene at once (the host's first scene).</summary>
+		/// <summary>Loads a scene at once (the host's first scene); the prefabs the last build made go with its scene.</summary>
 		public static void LoadScene(string name)
 		{
 			foreach (GameObject go in objects.ToList())
-				if (!go.isPrefab && !go.transform.root.gameObject.dontDestroy) DestroyNow(go);
+				if (!go.transform.root.gameObject.dontDestroy) DestroyNow(go);
 			objects.RemoveAll(o => o.destroyed);
 			sceneName = name;
 			int before = objects.Count;

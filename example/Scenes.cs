@@ -5,6 +5,8 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using UnityEngine;
+using UnityEngine.Events;
+using UnityEngine.Purchasing;
 using UnityEngine.UI;
 
 public static class Scenes
@@ -58,6 +60,19 @@ public static class Scenes
 		Add<Image>(go);
 		return go;
 	}
+
+	static void OnClick(GameObject button, UnityAction call) => button.GetComponent<Button>().onClick.AddListener(call);
+
+	/// <summary>A store button: a tap asks the store for the product, and a completed purchase calls the handler.</summary>
+	static void StoreButton(GameObject button, string productId, UnityAction completed)
+	{
+		var store = Add<IAPButton>(button, b => b.productId = productId);
+		store.onPurchaseComplete.AddListener(completed);
+		OnClick(button, store.PurchaseProduct);
+	}
+
+	/// <summary>A script's handler by name, e.g. BuyChar7, as a store button's completion calls it.</summary>
+	static UnityAction Handler(object script, string method) => (UnityAction)Delegate.CreateDelegate(typeof(UnityAction), script, method);
 
 	static AudioSource Sound(string name, GameObject parent) => Add<AudioSource>(Obj(name, parent));
 
@@ -153,6 +168,8 @@ public static class Scenes
 		return ids.Where(id => id.Contains('.')).ToArray();
 	}
 
+	static string Product(string name) => ProductIds().First(id => id.EndsWith("." + name));
+
 	static Sprite[] Sprites(string prefix, int count) => Enumerable.Range(0, count).Select(i => new Sprite(prefix + i)).ToArray();
 
 	// ---- Game
@@ -188,8 +205,8 @@ public static class Scenes
 		Add<Localise>(Obj("Localise"));
 		Add<StartHeyZap>(Obj("HeyZap"));
 		Add<GPGDemo>(Obj("GPG"));
-		Add<Shares>(Obj("Shares"));
-		Add<Purchaser>(Obj("Purchaser"), p => p.ProductID = ProductIds());
+		var shares = Add<Shares>(Obj("Shares"));
+		var purchaser = Add<Purchaser>(Obj("Purchaser"), p => p.ProductID = ProductIds());
 		var music = Obj("Music", tag: "Music");
 		Add<AudioSource>(music);
 		Add<LoopMusic>(music);
@@ -218,7 +235,8 @@ public static class Scenes
 		var best = Label("BestScore", menuPanel, "", false);
 		var soundsMain = Button("SoundsButton", menuPanel, false);
 		var settingsPanel = Panel("SettingsPanel", canvas, false, true);
-		var rate = Button("RateButton", settingsPanel);
+		OnClick(Button("RateButton", settingsPanel), shares.RateButton);
+		StoreButton(Button("NoAds", settingsPanel), Product("noads"), purchaser.TurnOffAds);
 
 		// Level select
 		var levelSelect = Panel("LevelSelectPanel", canvas, false);
@@ -228,7 +246,8 @@ public static class Scenes
 		{
 			var b = Button(i.ToString(), levelSelect);
 			var number = Label("Number", b);
-			Add<LevelButton>(b, l => { l.LevelNumberText = number; l.White = Color.white; l.Green = Color.green; l.Fade = Faded; l.LevelSelectPanel = levelSelect; l.Canvas = manager; });
+			var level = Add<LevelButton>(b, l => { l.LevelNumberText = number; l.White = Color.white; l.Green = Color.green; l.Fade = Faded; l.LevelSelectPanel = levelSelect; l.Canvas = manager; });
+			OnClick(b, level.StartThisLevel);
 		}
 
 		// Game over, continue and level panels
@@ -264,6 +283,7 @@ public static class Scenes
 		var buyWithCoinsText = Label("BuyWithCoinsText", buyWithCoins);
 		var coinImage = Add<Image>(Obj("CoinImage", buyWithCoins));
 		GameObject[] buyButtons = Enumerable.Range(0, 21).Select(i => Button("BuyChar" + i, charPanel, false)).ToArray();
+		for (int n = 2; n <= 20; n++) StoreButton(buyButtons[n], Product("char" + n), Handler(purchaser, "BuyChar" + n));
 		var cam = Obj("Cam", null, false);
 		var charSelection = Obj("CharSelection", null, false);
 		var carousel = Obj("Characters", charSelection);
@@ -276,13 +296,15 @@ public static class Scenes
 			Add<GrowGlowUpFront>(ch, g => { g.Cam = cam; g.GiveInfo = new Vector3(-4 * (slot - 1), 0, 1); g.StartScale = Vector3.one; g.targetScale = new Vector3(1.3f, 1.3f, 1.3f); });
 		}
 		Add<CircleCollider2D>(Obj("InView", charSelection, tag: "InView", y: -100), c => { c.radius = 1; c.isTrigger = true; });
-		Add<MoveCamChar>(cam, m =>
+		var carouselScript = Add<MoveCamChar>(cam, m =>
 		{
 			m.Player = carousel; m.Canvas = canvas; m.SelectButton = selectButton; m.SelectText = selectText; m.BuyWithCoins = buyWithCoins;
 			m.BuyButtons = buyButtons; m.BuyWithCoinsText = buyWithCoinsText; m.CoinImage = coinImage; m.CoinFade = Faded; m.TextFade = Faded;
 			m.CoinFadeNormal = Color.white; m.TextFadeNormal = Color.white; m.SelectedColor = Color.green;
 			m.BuySounds = Sound("BuySound", cam).gameObject; m.SelectSound = Sound("SelectSound", cam).gameObject;
 		});
+		OnClick(selectButton, carouselScript.SelectThisChar);
+		OnClick(buyWithCoins, carouselScript.CoinBuyhisChar);
 
 		// Gumball machine, off to the side of the board.
 		var machineRoot = Obj("GumBallMachine", null, false, x: 20);
@@ -325,7 +347,7 @@ public static class Scenes
 			g.Plus30 = Prefab(Add<KillFlashesOff>(Obj("Plus30")).gameObject); g.ScoreText = score.gameObject; g.LevelPassedPanel = passed;
 		});
 		var ui = Obj("UIManager");
-		Add<UIManager>(ui, u =>
+		var uiManager = Add<UIManager>(ui, u =>
 		{
 			u.GameOverPanel = gameOver; u.ScoreText = score; u.FinalScoreOver = finalScore; u.BestScoreOver = bestOver; u.ContinuePanel = continuePanel;
 			u.LevelFailedPanel = failed; u.LevelPassedPanel = passed; u.SkipLevelButton = skipButton; u.SkipLevelPanel = skipPanel; u.SkipIcon = skipIcon.gameObject;
@@ -333,7 +355,12 @@ public static class Scenes
 			u.CoinSound = Sound("CoinSound", ui).gameObject; u.PlayGumBall = playGum; u.GumBallMachine = machineRoot;
 			u.Watch50 = watch50; u.Watch100 = watch100; u.Watch150 = watch150;
 		});
-		Add<MenuManager>(Obj("MenuManager"), m =>
+		OnClick(skipButton, uiManager.IWantToSkip);
+		OnClick(playGum, uiManager.PlayGumBallButton);
+		OnClick(watch50, uiManager.Add50Coins);
+		OnClick(watch100, uiManager.Add100Coins);
+		OnClick(watch150, uiManager.Add150Coins);
+		var menu = Add<MenuManager>(Obj("MenuManager"), m =>
 		{
 			m.C1 = letters[0]; m.C2 = letters[1]; m.C3 = letters[2]; m.C4 = letters[3]; m.C5 = letters[4];
 			m.A1 = letters[5]; m.A2 = letters[6]; m.A3 = letters[7]; m.A4 = letters[8]; m.A5 = letters[9]; m.A6 = letters[10]; m.A7 = letters[11];
@@ -343,6 +370,11 @@ public static class Scenes
 			m.LevsFailedPanel = failed; m.LevsPassedPanel = passed; m.SoundsOn = new Sprite("SoundsOn"); m.SoundsOff = new Sprite("SoundsOff");
 			m.SoundsImage = soundsMain.GetComponent<Image>();
 		});
+		OnClick(play, menu.StartGame);
+		OnClick(levels, menu.LevelsButtonPress);
+		OnClick(characters, menu.CharacterSelection);
+		OnClick(settings, menu.ShowSettingsPanel);
+		OnClick(soundsMain, menu.SoundsButton);
 		var which = Obj("WhichChar");
 		Add<SpriteRenderer>(which);
 		Add<WhichChar>(which, w => w.Chars = Sprites("Char", 21));
@@ -391,7 +423,7 @@ public static class Scenes
 		var buy = Button("BuyButton", all);
 		var costSet = Label("CostSetText", all);
 		var watch = Obj("WatchPanel", all, false);
-		Add<CharSelectController>(Obj("CharSelectController"), c =>
+		var shop = Add<CharSelectController>(Obj("CharSelectController"), c =>
 		{
 			c.CostText = Label("CostText", all); c.SelectButton = select; c.BuyButton = buy;
 			c.LeftButton = Button("LeftButton", all).GetComponent<Button>(); c.RightButton = Button("RightButton", all).GetComponent<Button>();
@@ -406,6 +438,11 @@ public static class Scenes
 			c.IAPButton14 = iap[14]; c.IAPButton15 = iap[15]; c.IAPButton16 = iap[16]; c.IAPButton17 = iap[17]; c.IAPButton18 = iap[18];
 			c.IAPButton19 = iap[19]; c.IAPButton20 = iap[20];
 		});
+		OnClick(select, shop.SelectThisCharacter);
+		OnClick(buy, shop.PurchaseThisCharacter);
+		OnClick(shop.LeftButton.gameObject, shop.PressLeft);
+		OnClick(shop.RightButton.gameObject, shop.PressRight);
+		for (int n = 2; n <= 20; n++) StoreButton(iap[n], Product("char" + n), Handler(shop, "Unlock" + n));
 	}
 
 	static System.Collections.Generic.IEnumerable<Transform> children(this Transform t) => Enumerable.Range(0, t.childCount).Select(t.GetChild);

@@ -14,7 +14,7 @@ public class JobTests : Play
 {
 	static void StartLevel(int level)
 	{
-		Load("Game");
+		LoadMenu();
 		Tap("MenuManager.LevelsButtonPress");
 		Wait(0.5f);
 		Tap("LevelButton.StartThisLevel " + level);
@@ -194,7 +194,7 @@ public class JobTests : Play
 	public void Job09_LevelSelectOpensPassedLevelsAndStartsLevelMode()
 	{
 		PlayerPrefs.SetInt("Level1Passed", 1);
-		Load("Game");
+		LoadMenu();
 		Tap("MenuManager.LevelsButtonPress");
 		Wait(0.5f);
 		Assert.True(Shown("LevelSelectPanel"));
@@ -205,6 +205,10 @@ public class JobTests : Play
 		Assert.Equal(Color.white, two.GetComponent<Image>().color);
 		Assert.False(three.GetComponent<Button>().interactable);
 		Assert.Equal(three.Fade, three.LevelNumberText.color);
+		Assert.StartsWith("? 3 is not interactable\n", Host.Do("LevelButton.StartThisLevel 3"));
+		Wait(0.5f);
+		Assert.True(Shown("LevelSelectPanel"));
+		Assert.False(GameManager.TestMode || GameManager.StartGame);
 		Tap("LevelButton.StartThisLevel 2");
 		Wait(0.5f);
 		Assert.False(Shown("LevelSelectPanel"));
@@ -244,16 +248,18 @@ public class JobTests : Play
 	[Fact]
 	public void Job11_WatchingForCoinsAddsThemOneAtATime()
 	{
-		Load("Game");
-		Tap("UIManager.Add50Coins");
+		PlayerPrefs.SetInt("FirstLoss", 1);
+		StartEndless();
+		Steer(() => GameManager.GameOver, match: false);
+		Wait(1.3f);
+		int coins = new[] { 50, 100, 150 }.Single(n => Shown("Watch" + n));
+		Tap("UIManager.Add" + coins + "Coins");
 		Assert.False(HZIncentivizedAd.IsAvailable());
+		Assert.False(Shown("Watch" + coins));
 		Wait(0.4f);
 		Assert.InRange(Pref("CoinTotal"), 1, 49);
-		Wait(0.5f);
-		Assert.Equal(50, Pref("CoinTotal"));
-		Tap("UIManager.Add150Coins");
 		Wait(2);
-		Assert.Equal(200, Pref("CoinTotal"));
+		Assert.Equal(coins, Pref("CoinTotal"));
 	}
 
 	[Fact]
@@ -274,7 +280,7 @@ public class JobTests : Play
 		Assert.Equal(won, Pref("WhichCharacter"));
 
 		Load("Game");
-		Tap("UIManager.PlayGumBallButton");
+		Script<UIManager>().PlayGumBallButton();
 		Wait(0.5f);
 		Assert.False(Shown(won.ToString()));
 		Assert.True(Shown(won == 2 ? "3" : "2"));
@@ -286,9 +292,8 @@ public class JobTests : Play
 		PlayerPrefs.SetInt("Character1Unlocked", 1);
 		PlayerPrefs.SetInt("WhichCharacter", 3);
 		PlayerPrefs.SetInt("Character3Unlocked", 1);
-		PlayerPrefs.SetInt("CoinTotal", 600);
-		Load("Game");
-		Wait(2.5f);
+		PlayerPrefs.SetInt("CoinTotal", 400);
+		LoadMenu();
 		Tap("MenuManager.CharacterSelection");
 		Wait(1);
 		Assert.True(Shown("CharPanel") && Shown("Cam") && Shown("Characters"));
@@ -300,6 +305,10 @@ public class JobTests : Play
 		Assert.Equal(4, carousel.CharNumber);
 		Assert.True(Shown("BuyWithCoins") && Shown("BuyChar4"));
 		Assert.False(Shown("SelectButton"));
+		Assert.StartsWith("? BuyWithCoins is not interactable\n", Host.Do("MoveCamChar.CoinBuyhisChar"));
+		Assert.Equal(0, Pref("Character4Unlocked"));
+		PlayerPrefs.SetInt("CoinTotal", 600);
+		Engine.Step();
 		Tap("MoveCamChar.CoinBuyhisChar");
 		Assert.Equal(1, Pref("Character4Unlocked"));
 		Assert.Equal(4, Pref("WhichCharacter"));
@@ -319,7 +328,7 @@ public class JobTests : Play
 	[Fact]
 	public void Job14_TheShopMovesSlotBySlotSellsAndSelects()
 	{
-		PlayerPrefs.SetInt("Coins", 600);
+		PlayerPrefs.SetInt("Coins", 499);
 		Load("CharSelect");
 		Tap("CharSelectController.PressRight");
 		Wait(1);
@@ -328,27 +337,28 @@ public class JobTests : Play
 		Assert.Equal(9, Obj("Main Camera").transform.position.x, 3);
 		Assert.Equal("500", TextOf("CostText"));
 		Assert.True(Shown("BuyButton") && Shown("SelectButton") && Shown("IAPButton2"));
-		Assert.True(Obj("BuyButton").GetComponent<Button>().interactable);
+		Assert.StartsWith("? BuyButton is not interactable\n", Host.Do("CharSelectController.PurchaseThisCharacter"));
+		Assert.Equal(0, Pref("Character2"));
+		Tap("CharSelectController.OpenWatchPanel");
+		Tap("CharSelectController.WatchFor500Coins");
+		Assert.Equal("2499", TextOf("CoinTotalWatch"));
+		Tap("CharSelectController.CloseWatchPanel");
+		Assert.False(Shown("WatchPanel"));
 		Tap("CharSelectController.PurchaseThisCharacter");
-		Assert.Equal(100, Pref("Coins"));
+		Assert.Equal(1999, Pref("Coins"));
 		Assert.Equal(1, Pref("Character2"));
 		Assert.False(Shown("BuyButton"));
-		Tap("CharSelectController.SelectThisCharacter");
+		Assert.Contains("Cube2 animation: Spin\n", Host.Do("CharSelectController.SelectThisCharacter"));
 		Assert.Equal(2, Pref("CharSelected"));
-		Assert.Equal("Spin", Obj("Cube2").GetComponent<Animator>().State);
 		Tap("CharSelectController.PressRight");
 		Wait(2.6f);
 		Assert.Equal(3, Script<CharSelectController>().CurrentPosition);
+		UnityPurchasing.MarkOwnedForTest(Script<IAPButton>("IAPButton3").productId);
+		Tap("IAPButton.PurchaseProduct IAPButton3");
+		Assert.Equal(1, Pref("Character3"));
 		Tap("CharSelectController.PressLeft");
 		Wait(2.6f);
 		Assert.Equal(9, Obj("Main Camera").transform.position.x, 3);
-		Tap("CharSelectController.OpenWatchPanel");
-		Tap("CharSelectController.WatchFor500Coins");
-		Assert.Equal("2100", TextOf("CoinTotalWatch"));
-		Tap("CharSelectController.CloseWatchPanel");
-		Assert.False(Shown("WatchPanel"));
-		Tap("CharSelectController.Unlock5");
-		Assert.Equal(1, Pref("Character5"));
 		Tap("CharSelectController.BackToMenu");
 		Assert.Equal("Game", Scene);
 	}
@@ -358,14 +368,13 @@ public class JobTests : Play
 	{
 		PlayerPrefs.SetInt("Character1Unlocked", 1);
 		PlayerPrefs.SetInt("WhichCharacter", 5);
-		Load("Game");
-		Assert.Equal("Char5", Obj("WhichChar").GetComponent<SpriteRenderer>().sprite.name);
+		Assert.Contains("WhichChar sprite: Char5\n", Load("Game"));
 	}
 
 	[Fact]
 	public void Job16_SettingsPanelAndSoundToggle()
 	{
-		Load("Game");
+		LoadMenu();
 		Tap("MenuManager.ShowSettingsPanel");
 		Assert.True(Shown("SettingsPanel"));
 		Tap("MenuManager.CloseSettingsPanel");
@@ -379,7 +388,7 @@ public class JobTests : Play
 		Assert.Equal(1, Pref("Sounds"));
 		Assert.Equal(0, AudioListener.volume);
 		AudioListener.volume = 1;
-		Load("Game");
+		LoadMenu();
 		Assert.Equal(0, AudioListener.volume);
 		Assert.Equal("SoundsOff", Obj("SoundsButton").GetComponent<Image>().sprite.name);
 		Tap("MenuManager.SoundsButton");
@@ -411,11 +420,19 @@ public class JobTests : Play
 		Assert.Equal(1, Pref("Character5Unlocked"));
 		Assert.Equal(0, Pref("Character6Unlocked"));
 		Assert.Equal(0, Pref("NoAds"));
-		Tap("Purchaser.BuyChar7");
-		Assert.Equal(1, Pref("Character7Unlocked"));
-		Assert.Equal(7, Pref("WhichCharacter"));
-		Tap("Purchaser.TurnOffAds");
-		Assert.Equal(1, Pref("NoAds"));
+		Assert.StartsWith("? Purchaser.BuyChar2 runs when the store completes a purchase\n", Host.Do("Purchaser.BuyChar2"));
+		Wait(2.5f);
+		Tap("MenuManager.CharacterSelection");
+		Wait(1);
+		Host.Do("swipe -400");
+		Wait(0.5f);
+		Tap("IAPButton.PurchaseProduct BuyChar2");
+		Assert.Equal(0, Pref("Character2Unlocked"));
+		UnityPurchasing.MarkOwnedForTest(Script<IAPButton>("BuyChar2").productId);
+		Tap("IAPButton.PurchaseProduct BuyChar2");
+		Assert.Equal(1, Pref("Character2Unlocked"));
+		Assert.Equal(2, Pref("WhichCharacter"));
+		Assert.Equal(0, Pref("NoAds"));
 	}
 
 	[Fact]
@@ -425,12 +442,12 @@ public class JobTests : Play
 		Load("Game");
 		Assert.NotNull(HeyzapAds.StartedWith);
 		AudioListener.volume = 1;
-		Tap("UIManager.Add50Coins");
+		Script<UIManager>().Add50Coins();
 		Assert.Equal(0, AudioListener.volume);
 		Assert.Equal(1, Time.timeScale);
-		Tap("MenuManager.SoundsButton");
+		Script<MenuManager>().SoundsButton();
 		HZIncentivizedAd.Fetch();
-		Tap("UIManager.Add100Coins");
+		Script<UIManager>().Add100Coins();
 		Assert.Equal(1, AudioListener.volume);
 
 		PlayerPrefs.SetInt("NoAds", 1);
@@ -454,7 +471,8 @@ public class JobTests : Play
 	[Fact]
 	public void Job21_LinksOpenTheirPages()
 	{
-		Load("Game");
+		LoadMenu();
+		Tap("MenuManager.ShowSettingsPanel");
 		string printed = Printed(() => { Tap("Shares.RateButton"); Tap("Shares.GoToFacebookPage"); Tap("Shares.GoToTwitterPage"); });
 		string[] urls = printed.Split('\n').Where(l => l.StartsWith("OpenURL ")).ToArray();
 		Assert.Equal(3, urls.Length);
@@ -568,7 +586,7 @@ public class JobTests : Play
 	public void Job25_ExplosionsPushBallsAwayAndWindPushesWhatEnteredWhileOpen()
 	{
 		Load("Game");
-		Tap("UIManager.PlayGumBallButton");
+		Script<UIManager>().PlayGumBallButton();
 		WaitUntil(() => Shown("Machine"));
 		Engine.Step();
 		Assert.True(Obj("7").GetComponent<Rigidbody2D>().velocity.x < 0);

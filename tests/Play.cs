@@ -33,16 +33,23 @@ public abstract class Play
 		UnityEngine.Random.InitState(7);
 	}
 
-	/// <summary>Loads a scene as the host does, the tutorial already done unless said otherwise.</summary>
-	protected static void Load(string scene, bool tutorialDone = true)
+	/// <summary>Loads a scene as the host does, the tutorial already done unless said otherwise; returns what the host printed.</summary>
+	protected static string Load(string scene, bool tutorialDone = true)
 	{
 		if (tutorialDone) PlayerPrefs.SetInt("TutorialDone", 1);
-		Host.Do("load " + scene);
+		return Host.Do("load " + scene);
+	}
+
+	/// <summary>Loads the Game scene and waits until the menu intro has brought all its buttons.</summary>
+	protected static void LoadMenu()
+	{
+		Load("Game");
+		Wait(2.5f);
 	}
 
 	protected static GameManager StartEndless()
 	{
-		Load("Game");
+		LoadMenu();
 		Tap("MenuManager.StartGame");
 		WaitUntil(() => GameObject.FindGameObjectWithTag("SpinSet") != null);
 		return Script<GameManager>();

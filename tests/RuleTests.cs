@@ -36,7 +36,7 @@ public class RuleTests : Play
 	public void ALevelOpensWhenThePreviousIsPassedAndPassedOnesTurnGreen()
 	{
 		PlayerPrefs.SetInt("Level2Passed", 1);
-		Load("Game");
+		LoadMenu();
 		Tap("MenuManager.LevelsButtonPress");
 		Wait(0.5f);
 		LevelButton one = Script<LevelButton>("1"), two = Script<LevelButton>("2"), three = Script<LevelButton>("3");
@@ -221,7 +221,7 @@ public class RuleTests : Play
 	{
 		PlayerPrefs.SetInt("Character1Unlocked", 1);
 		PlayerPrefs.SetInt("WhichCharacter", character);
-		Load("Game");
+		LoadMenu();
 		Tap("MenuManager.CharacterSelection");
 		Wait(1);
 		Input.mousePosition = new Vector3(500, 0, 0);
@@ -241,7 +241,7 @@ public class RuleTests : Play
 	public void BuyingWithCoinsNeedsFiveHundred(int coins, bool can)
 	{
 		PlayerPrefs.SetInt("CoinTotal", coins);
-		Load("Game");
+		LoadMenu();
 		Tap("MenuManager.CharacterSelection");
 		Wait(1);
 		Assert.Equal(can, Obj("BuyWithCoins").GetComponent<Button>().interactable);

@@ -168,7 +168,8 @@ public static class Scenes
 		return ids.Where(id => id.Contains('.')).ToArray();
 	}
 
-	static string Product(string name) => ProductIds().First(id => id.EndsWith("." + name));
+	static string[] productIds;
+	static string Product(string name) => (productIds ??= ProductIds()).First(id => id.EndsWith("." + name));
 
 	static Sprite[] Sprites(string prefix, int count) => Enumerable.Range(0, count).Select(i => new Sprite(prefix + i)).ToArray();
 

@@ -374,6 +374,7 @@ public static class Scenes
 		OnClick(play, menu.StartGame);
 		OnClick(levels, menu.LevelsButtonPress);
 		OnClick(characters, menu.CharacterSelection);
+		foreach (var panel in new[] { gameOver, failed, passed }) OnClick(Button("CharactersButton", panel), menu.CharacterSelection);
 		OnClick(settings, menu.ShowSettingsPanel);
 		OnClick(soundsMain, menu.SoundsButton);
 		var which = Obj("WhichChar");

@@ -12,15 +12,6 @@ using Xunit;
 
 public class JobTests : Play
 {
-	static void StartLevel(int level)
-	{
-		LoadMenu();
-		Tap("MenuManager.LevelsButtonPress");
-		Wait(0.5f);
-		Tap("LevelButton.StartThisLevel " + level);
-		WaitUntil(() => GameObject.FindGameObjectWithTag("SpinSet") != null);
-	}
-
 	static string Scene => SceneManager.GetActiveScene().name;
 
 	[Fact]

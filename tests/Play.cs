@@ -55,6 +55,15 @@ public abstract class Play
 		return Script<GameManager>();
 	}
 
+	protected static void StartLevel(int level)
+	{
+		LoadMenu();
+		Tap("MenuManager.LevelsButtonPress");
+		Wait(0.5f);
+		Tap("LevelButton.StartThisLevel " + level);
+		WaitUntil(() => GameObject.FindGameObjectWithTag("SpinSet") != null);
+	}
+
 	protected static void Wait(float seconds) => Engine.Run(seconds);
 	protected static void Tap(string call) => Host.Do(call);
 

@@ -236,6 +236,26 @@ public class RuleTests : Play
 	}
 
 	[Theory]
+	[InlineData(false, "GameOverPanel")]
+	[InlineData(true, "LevelFailedPanel")]
+	[InlineData(true, "LevelPassedPanel")]
+	public void TheCarouselOpensFromTheEndPanelsAndClosesBackToThem(bool levelMode, string panel)
+	{
+		if (levelMode) StartLevel(1); else StartEndless();
+		Steer(() => Shown(panel), match: panel == "LevelPassedPanel");
+		Wait(1);
+		Tap("MenuManager.CharacterSelection");
+		Wait(0.9f);
+		Assert.True(Shown("CharPanel") && Shown("Cam"));
+		Assert.Equal("Selected", TextOf("SelectText"));
+		Tap("MenuManager.TurnOffCharSelect");
+		Wait(0.9f);
+		Assert.False(Shown("CharPanel") || Shown("Cam") || Shown("MenuPanel"));
+		Assert.True(Shown(panel));
+		Assert.Equal(1, Obj(panel).GetComponent<CanvasGroup>().alpha);
+	}
+
+	[Theory]
 	[InlineData(499, false)]
 	[InlineData(500, true)]
 	public void BuyingWithCoinsNeedsFiveHundred(int coins, bool can)

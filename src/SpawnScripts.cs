@@ -77,6 +77,7 @@ public class SpawnScripts : MonoBehaviour {
 						if (FakePoints[newRand].GetComponent<InUse>().IsInUse==false){
 							
 							ThisSpawn = Instantiate (FireDots[i], FakePoints[newRand].transform.position, FakePoints[newRand].transform.rotation)as GameObject;
+							ThisSpawn.GetComponent<MoveIn>().WhichSpawnPoint = FakePoints[newRand];
 							
 							FakePoints[newRand].GetComponent<InUse>().IsInUse = true;
 							

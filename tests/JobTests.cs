@@ -568,9 +568,12 @@ public class JobTests : Play
 		Assert.Equal(2, inLine.layer);
 		InUse point = spawner.FakePoints[spawner.newRand].GetComponent<InUse>();
 		Assert.True(point.IsInUse);
+		GameObject fired = spawner.ThisSpawn;
 		WaitUntil(() => spawner.Spawned);
+		Engine.Step();
 		Assert.False(point.IsInUse);
 		Assert.False(spawner.iCanSpawn);
+		Assert.Equal(0.4f, fired.transform.localScale.x, 3);
 	}
 
 	[Fact]

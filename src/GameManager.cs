@@ -148,16 +148,21 @@ public class GameManager : MonoBehaviour {
 				Instantiate (SpinnerSets [WhichLevel - 1]);
 			} else if (TestMode == false) {
 				// The int overload of Random.Range excludes its upper bound, so this picks from
-				// index 0 to Length-2.
-				Instantiate (SpinnerSets [Random.Range (0, SpinnerSets.Length - 1)]);
+				// index 0 to Length-1.
+				Instantiate (SpinnerSets [Random.Range (0, SpinnerSets.Length)]);
 			}
 		    InvokeRepeating ("NewSpawn", 1.0f, NewSpawnSpeed);
 		}
 
 		// FindDotFeed becomes null after the coroutines destroy it; the next frame finds the new
-		// set and resets DotsNeeded to its colour count.
+		// set and resets DotsNeeded to its colour count. While there is no set (before the game
+		// starts, or between a wave's sets) the rest of Update waits, as an empty board would pass
+		// a wave.
 		if (FindDotFeed == null && GameOver == false) {
 			FindDotFeed = GameObject.FindGameObjectWithTag ("SpinSet");
+			if (FindDotFeed == null) {
+				return;
+			}
 			DotsNeeded = FindDotFeed.GetComponent<SetList> ().OrderOfColors.Length;
 		}
 
@@ -210,6 +215,7 @@ public class GameManager : MonoBehaviour {
 	void NewSpawn () {
 		if (DotsNeeded > 0 && GameOver == false)
 		{
+				foundSpawner = false;
 				do 
 				{   
 					int RandomSpawnPoint = Random.Range (0, Spawners.Length); 
@@ -334,7 +340,7 @@ public class GameManager : MonoBehaviour {
 			// Records a pass under a key such as "Level12Passed".
 			PlayerPrefs.SetInt ("Level" + WhichLevel + "Passed", 1);
 		} else if (TestMode == false) {
-			Instantiate (SpinnerSets [Random.Range (0, SpinnerSets.Length - 1)]);
+			Instantiate (SpinnerSets [Random.Range (0, SpinnerSets.Length)]);
 		}
 
 	}

@@ -59,9 +59,13 @@ public class JobTests : Play
 	[Fact]
 	public void Job03_EnterStartsEndlessPlayAndDotsComeInTheSetsOrder()
 	{
-		Load("Game");
-		Host.Do("key Return");
-		Wait(0.5f);
+		string printed = Printed(() =>
+		{
+			Load("Game");
+			Host.Do("key Return");
+			Wait(0.5f);
+		});
+		Assert.DoesNotContain("GameManager.Update", printed);
 		Assert.False(Shown("MenuPanel"));
 		Assert.True(Shown("ScoreText"));
 		WaitUntil(() => GameObject.FindGameObjectWithTag("SpinSet") != null);

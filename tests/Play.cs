@@ -114,11 +114,12 @@ public abstract class Play
 
 	protected static string Printed(Action action)
 	{
-		var old = Console.Out;
+		var (old, oldError) = (Console.Out, Console.Error);
 		var sw = new System.IO.StringWriter();
 		Console.SetOut(sw);
+		Console.SetError(sw);
 		try { action(); }
-		finally { Console.SetOut(old); }
+		finally { Console.SetOut(old); Console.SetError(oldError); }
 		return sw.ToString();
 	}
 }

@@ -136,7 +136,7 @@ public class MenuManager : MonoBehaviour
         // refresh call.
         BestScore.GetComponent<Text>().text = Localise.Best + ": " + PlayerPrefs.GetInt("BestScore").ToString();
 
-        if (Input.GetKey(KeyCode.Return))    //Press Enter to start
+        if (Input.GetKeyDown(KeyCode.Return) && GameManager.StartGame == false)    //Press Enter to start
         {
             // Goes through the same path as the Play button, so both trigger identical fades and
             // timing.

@@ -211,6 +211,8 @@ public class JobTests : Play
 		Assert.Equal(2, GameManager.WhichLevel);
 		WaitUntil(() => GameObject.FindGameObjectWithTag("SpinSet") != null);
 		Assert.Equal("SpinSet2(Clone)", GameObject.FindGameObjectWithTag("SpinSet").name);
+		Host.Do("key Return");
+		Assert.Equal(2, GameManager.WhichLevel);
 	}
 
 	[Fact]

@@ -112,6 +112,7 @@ namespace UnityEngine
 
 		static void EndOfFrame()
 		{
+			Input.EndFrame();
 			foreach (GameObject go in destroyQueue.ToList()) DestroyNow(go);
 			destroyQueue.Clear();
 			objects.RemoveAll(o => o.destroyed);

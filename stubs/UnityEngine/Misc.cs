@@ -49,11 +49,15 @@ namespace UnityEngine
 		public static bool MouseUp;
 		public static Vector3 mousePosition;
 
+		static readonly HashSet<KeyCode> heldLastFrame = new HashSet<KeyCode>();
+
 		public static bool GetKey(KeyCode key) => Held.Contains(key);
+		public static bool GetKeyDown(KeyCode key) => Held.Contains(key) && !heldLastFrame.Contains(key);
 		public static int touchCount => CurrentTouch.HasValue ? 1 : 0;
 		public static Touch GetTouch(int index) => CurrentTouch ?? throw new ArgumentException("Index out of bounds.");
 		public static bool GetMouseButtonUp(int button) => button == 0 && MouseUp;
-		internal static void Clear() { Held.Clear(); CurrentTouch = null; MouseUp = false; mousePosition = Vector3.zero; }
+		internal static void Clear() { Held.Clear(); heldLastFrame.Clear(); CurrentTouch = null; MouseUp = false; mousePosition = Vector3.zero; }
+		internal static void EndFrame() { heldLastFrame.Clear(); heldLastFrame.UnionWith(Held); }
 	}
 
 	public static class Debug

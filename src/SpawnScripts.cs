@@ -70,6 +70,7 @@ public class SpawnScripts : MonoBehaviour {
 					
 					LastHitColour.layer = 2;
 					
+					FoundOne = false;
 					do {
 						
 						newRand = Random.Range(0,FakePoints.Length);

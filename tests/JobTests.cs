@@ -580,6 +580,16 @@ public class JobTests : Play
 		Assert.False(point.IsInUse);
 		Assert.False(spawner.iCanSpawn);
 		Assert.Equal(0.4f, fired.transform.localScale.x, 3);
+
+		// The next spawn's first pick is taken, so it tries again until it finds the free point.
+		UnityEngine.Random.InitState(1);
+		int free = (UnityEngine.Random.Range(0, spawner.FakePoints.Length) + 1) % spawner.FakePoints.Length;
+		UnityEngine.Random.InitState(1);
+		foreach (GameObject p in spawner.FakePoints) p.GetComponent<InUse>().IsInUse = p != spawner.FakePoints[free];
+		spawner.iCanSpawn = true;
+		Engine.Step();
+		Assert.Equal(free, spawner.newRand);
+		Assert.NotNull(spawner.ThisSpawn);
 	}
 
 	[Fact]

@@ -203,15 +203,17 @@ public class RuleTests : Play
 			go.transform.position = new Vector3(x, 0, 0);
 			return go.AddComponent<Rigidbody2D>();
 		}
-		Rigidbody2D near = Body(2), far = Body(10), lifted = Body(2);
+		Rigidbody2D near = Body(2), far = Body(10), lifted = Body(2), farLifted = Body(10);
 		near.AddExplosionForce(10, Vector3.zero, 5);
 		far.AddExplosionForce(10, Vector3.zero, 5);
 		lifted.AddExplosionForce(10, Vector3.zero, 5, 3);
+		farLifted.AddExplosionForce(10, Vector3.zero, 5, 3);
 		Assert.Equal(0.6f * 10 * 0.02f, near.velocity.x, 4);
 		Assert.Equal(0, near.velocity.y, 4);
-		Assert.Equal(-1f * 10 * 0.02f, far.velocity.x, 4);
+		Assert.Equal(0, far.velocity.x, 4);
 		Assert.Equal(0.6f * 10 * 0.02f, lifted.velocity.x, 4);
 		Assert.Equal(0.4f * 10 * 0.02f, lifted.velocity.y, 4);
+		Assert.Equal(0, farLifted.velocity.x, 4);
 	}
 
 	[Theory]

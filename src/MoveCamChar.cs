@@ -203,9 +203,7 @@ public class MoveCamChar : MonoBehaviour {
 				// Screen pixels become world units at a ratio of 100 to 1. For example, a 200 px
 				// drag moves the carousel 2 units, which is half a slot.
 				NewX = GetStartX - Input.mousePosition.x;
-				// The y and z positions are taken from the rotation's quaternion components rather
-				// than from the position.
-				Player.transform.position = new Vector3 (PlayerX - NewX / 100, Player.transform.rotation.y, Player.transform.rotation.z);
+				Player.transform.position = new Vector3 (PlayerX - NewX / 100, Player.transform.position.y, Player.transform.position.z);
 			}
 		}
 		

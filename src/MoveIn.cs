@@ -39,7 +39,7 @@ public class MoveIn : MonoBehaviour {
 			Fire = true;
 			if (SpawnOnce==0){
 				SpawnOnce=1;
-				GameObject Thing2 = Instantiate(Flash, gameObject.transform.position, gameObject.transform.rotation)as GameObject;
+				GameObject Thing2 = Instantiate(Flash, gameObject.transform.position, gameObject.transform.rotation);
 				Thing2.GetComponent<SpriteRenderer>().color = gameObject.GetComponent<SpriteRenderer>().color;
 			}
 		}

@@ -22,8 +22,7 @@ public static class Rigidbody2DExtension {
 		// The uplift does not depend on distance. With a modifier of 3 and a radius of 5, every
 		// body gets 0.4 times the force straight up.
 		float upliftWearoff = 1 - upliftModifier / explosionRadius;
-		var now = Vector2.up * explosionForce * upliftWearoff;
-		body.AddForce(now);
+		body.AddForce(Vector2.up * explosionForce * upliftWearoff);
 	}
 
 

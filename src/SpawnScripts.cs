@@ -53,8 +53,7 @@ public class SpawnScripts : MonoBehaviour {
 
 			RaycastHit2D hit = Physics2D.Raycast(transform.position, targetDir);
 			if (hit.collider != null) {
-				var hitbox = hit.transform.gameObject;
-				LastHitColour = hitbox;
+				LastHitColour = hit.transform.gameObject;
 
 			}
 		}	
@@ -77,7 +76,7 @@ public class SpawnScripts : MonoBehaviour {
 						
 						if (FakePoints[newRand].GetComponent<InUse>().IsInUse==false){
 							
-							ThisSpawn = Instantiate (FireDots[i], FakePoints[newRand].transform.position, FakePoints[newRand].transform.rotation)as GameObject;
+							ThisSpawn = Instantiate (FireDots[i], FakePoints[newRand].transform.position, FakePoints[newRand].transform.rotation);
 							ThisSpawn.GetComponent<MoveIn>().WhichSpawnPoint = FakePoints[newRand];
 							
 							FakePoints[newRand].GetComponent<InUse>().IsInUse = true;

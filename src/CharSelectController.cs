@@ -372,8 +372,8 @@ public class CharSelectController : MonoBehaviour {
 			SelectButton.GetComponent<Button> ().interactable = true;
 			SelectText.color = NormalFont;
             OffIAPButton();
-            // This hides Buy for owned slots after line 321 turned it on, so the order of these
-            // two lines matters.
+            // This hides Buy for owned slots after the top of ButtonChecks turned it on, so the order
+            // of these two lines matters.
             BuyButton.SetActive(false);
             OffIAPButton();
         } else {

@@ -14,7 +14,7 @@ public class MoveIn : MonoBehaviour {
 	int SpawnOnce;
 	public GameObject WhichSpawnPoint;
 	public int SendBackOnce;
-	GameObject ThisThing;
+	GameObject HitSpinner;
 	public GameObject Points1;
 	public GameObject Points5;
 	public GameObject Points10;
@@ -39,8 +39,8 @@ public class MoveIn : MonoBehaviour {
 			Fire = true;
 			if (SpawnOnce==0){
 				SpawnOnce=1;
-				GameObject Thing2 = Instantiate(Flash, gameObject.transform.position, gameObject.transform.rotation);
-				Thing2.GetComponent<SpriteRenderer>().color = gameObject.GetComponent<SpriteRenderer>().color;
+				GameObject FlashCopy = Instantiate(Flash, gameObject.transform.position, gameObject.transform.rotation);
+				FlashCopy.GetComponent<SpriteRenderer>().color = gameObject.GetComponent<SpriteRenderer>().color;
 			}
 		}
 		if (Fire ==true){
@@ -67,7 +67,7 @@ public class MoveIn : MonoBehaviour {
 	
 				thing.gameObject.GetComponent<FadeGlow>().enabled =true;
 
-			ThisThing = thing.gameObject;
+			HitSpinner = thing.gameObject;
 			StartCoroutine(KillSprite());
 			gameObject.GetComponent<TrailRenderer>().enabled=false;
 			gameObject.GetComponent<CircleCollider2D>().enabled=false;
@@ -126,7 +126,7 @@ public class MoveIn : MonoBehaviour {
 
 	IEnumerator KillSprite() {
 		yield return new WaitForSeconds(.4f);
-		Destroy(ThisThing);
+		Destroy(HitSpinner);
 		Destroy (gameObject);
 	}
 }

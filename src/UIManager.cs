@@ -121,7 +121,7 @@ public class UIManager : MonoBehaviour {
         HZVideoAd.SetDisplayListener(listener);
 
         // Same pause and restore handling for rewarded ads.
-        HZIncentivizedAd.AdDisplayListener listener2 = delegate (string adState, string adTag)
+        HZIncentivizedAd.AdDisplayListener incentivizedListener = delegate (string adState, string adTag)
         {
             if (adState.Equals("show"))
             {
@@ -174,7 +174,7 @@ public class UIManager : MonoBehaviour {
 
             }
         };
-        HZIncentivizedAd.SetDisplayListener(listener2);
+        HZIncentivizedAd.SetDisplayListener(incentivizedListener);
 
     }
 

@@ -15,7 +15,7 @@ public class JobTests : Play
 	static string Scene => SceneManager.GetActiveScene().name;
 
 	[Fact]
-	public void Job01_FirstRunPlaysTheTutorialThenTheMenu()
+	public void FirstRunPlaysTheTutorialThenTheMenu()
 	{
 		Load("Game", tutorialDone: false);
 		Assert.Equal("Tutorial", Scene);
@@ -41,7 +41,7 @@ public class JobTests : Play
 	}
 
 	[Fact]
-	public void Job02_MenuIntroPopsUpLettersThenButtons()
+	public void MenuIntroPopsUpLettersThenButtons()
 	{
 		PlayerPrefs.SetInt("BestScore", 7);
 		Load("Game");
@@ -57,7 +57,7 @@ public class JobTests : Play
 	}
 
 	[Fact]
-	public void Job03_EnterStartsEndlessPlayAndDotsComeInTheSetsOrder()
+	public void EnterStartsEndlessPlayAndDotsComeInTheSetsOrder()
 	{
 		string printed = Printed(() =>
 		{
@@ -83,7 +83,7 @@ public class JobTests : Play
 	}
 
 	[Fact]
-	public void Job04_HoldingTurnsTheShapeFasterUntilLetGo()
+	public void HoldingTurnsTheShapeFasterUntilLetGo()
 	{
 		StartEndless();
 		Transform holder = GameObject.FindGameObjectWithTag("SpinHolder").transform;
@@ -110,7 +110,7 @@ public class JobTests : Play
 	}
 
 	[Fact]
-	public void Job05_SameColourScoresAndRemovesTheSegmentWrongColourEndsTheGame()
+	public void SameColourScoresAndRemovesTheSegmentWrongColourEndsTheGame()
 	{
 		StartEndless();
 		Steer(() => GameManager.points == 1);
@@ -124,7 +124,7 @@ public class JobTests : Play
 	}
 
 	[Fact]
-	public void Job06_AClearedBoardThenTheWhiteDotScoreAndSpeedUp()
+	public void AClearedBoardThenTheWhiteDotScoreAndSpeedUp()
 	{
 		StartEndless();
 		Steer(() => GameObject.FindGameObjectWithTag("SpinSet")?.name.StartsWith("MidWave") == true);
@@ -136,7 +136,7 @@ public class JobTests : Play
 	}
 
 	[Fact]
-	public void Job07_GameOverShowsScoresCountsCoinsAndRestarts()
+	public void GameOverShowsScoresCountsCoinsAndRestarts()
 	{
 		StartEndless();
 		GameManager.points = 17;
@@ -167,7 +167,7 @@ public class JobTests : Play
 	}
 
 	[Fact]
-	public void Job08_ContinueWatchesAnAdAndPlaysOnWithThePoints()
+	public void ContinueWatchesAnAdAndPlaysOnWithThePoints()
 	{
 		PlayerPrefs.SetInt("BestScore", 10);
 		StartEndless();
@@ -186,7 +186,7 @@ public class JobTests : Play
 	}
 
 	[Fact]
-	public void Job09_LevelSelectOpensPassedLevelsAndStartsLevelMode()
+	public void LevelSelectOpensPassedLevelsAndStartsLevelMode()
 	{
 		PlayerPrefs.SetInt("Level1Passed", 1);
 		LoadMenu();
@@ -216,7 +216,7 @@ public class JobTests : Play
 	}
 
 	[Fact]
-	public void Job10_LevelsPassFailSkipAndGoOn()
+	public void LevelsPassFailSkipAndGoOn()
 	{
 		StartLevel(1);
 		Steer(() => Shown("LevelPassedPanel"));
@@ -243,7 +243,7 @@ public class JobTests : Play
 	}
 
 	[Fact]
-	public void Job11_WatchingForCoinsAddsThemOneAtATime()
+	public void WatchingForCoinsAddsThemOneAtATime()
 	{
 		PlayerPrefs.SetInt("FirstLoss", 1);
 		StartEndless();
@@ -260,7 +260,7 @@ public class JobTests : Play
 	}
 
 	[Fact]
-	public void Job12_TheGumballMachineAwardsACharacter()
+	public void TheGumballMachineAwardsACharacter()
 	{
 		StartEndless();
 		Steer(() => GameManager.GameOver, match: false);
@@ -284,7 +284,7 @@ public class JobTests : Play
 	}
 
 	[Fact]
-	public void Job13_TheCarouselSwipesSnapsSelectsAndBuysWithCoins()
+	public void TheCarouselSwipesSnapsSelectsAndBuysWithCoins()
 	{
 		PlayerPrefs.SetInt("Character1Unlocked", 1);
 		PlayerPrefs.SetInt("WhichCharacter", 3);
@@ -323,7 +323,7 @@ public class JobTests : Play
 	}
 
 	[Fact]
-	public void Job14_TheShopMovesSlotBySlotSellsAndSelects()
+	public void TheShopMovesSlotBySlotSellsAndSelects()
 	{
 		PlayerPrefs.SetInt("Coins", 499);
 		Load("CharSelect");
@@ -361,7 +361,7 @@ public class JobTests : Play
 	}
 
 	[Fact]
-	public void Job15_TheChosenCharacterIsShown()
+	public void TheChosenCharacterIsShown()
 	{
 		PlayerPrefs.SetInt("Character1Unlocked", 1);
 		PlayerPrefs.SetInt("WhichCharacter", 5);
@@ -369,7 +369,7 @@ public class JobTests : Play
 	}
 
 	[Fact]
-	public void Job16_SettingsPanelAndSoundToggle()
+	public void SettingsPanelAndSoundToggle()
 	{
 		LoadMenu();
 		Tap("MenuManager.ShowSettingsPanel");
@@ -395,7 +395,7 @@ public class JobTests : Play
 	}
 
 	[Fact]
-	public void Job17_TheDeviceLanguagePicksTheStringsAndFont()
+	public void TheDeviceLanguagePicksTheStringsAndFont()
 	{
 		System.Globalization.CultureInfo.CurrentUICulture = new System.Globalization.CultureInfo("de-DE");
 		Load("Game");
@@ -408,7 +408,7 @@ public class JobTests : Play
 	}
 
 	[Fact]
-	public void Job18_RestoredPurchasesUnlockTheirCharacter()
+	public void RestoredPurchasesUnlockTheirCharacter()
 	{
 		Load("Game");
 		string[] ids = Script<Purchaser>().ProductID;
@@ -433,7 +433,7 @@ public class JobTests : Play
 	}
 
 	[Fact]
-	public void Job19_AdsPauseTimeAndSoundWhileTheyShow()
+	public void AdsPauseTimeAndSoundWhileTheyShow()
 	{
 		PlayerPrefs.SetInt("Sounds", 1);
 		Load("Game");
@@ -455,7 +455,7 @@ public class JobTests : Play
 	}
 
 	[Fact]
-	public void Job20_TheLeaderboardGetsTheBestScore()
+	public void TheLeaderboardGetsTheBestScore()
 	{
 		PlayerPrefs.SetInt("BestScore", 42);
 		Load("Game");
@@ -466,7 +466,7 @@ public class JobTests : Play
 	}
 
 	[Fact]
-	public void Job21_LinksOpenTheirPages()
+	public void LinksOpenTheirPages()
 	{
 		LoadMenu();
 		Tap("MenuManager.ShowSettingsPanel");
@@ -479,7 +479,7 @@ public class JobTests : Play
 	}
 
 	[Fact]
-	public void Job22_OneMusicObjectAcrossLoadsAndOnePingPerRequest()
+	public void OneMusicObjectAcrossLoadsAndOnePingPerRequest()
 	{
 		Load("Game");
 		GameObject music = Obj("Music");
@@ -493,7 +493,7 @@ public class JobTests : Play
 	}
 
 	[Fact]
-	public void Job23_EffectsChangeAlphaScaleRotationAndVelocityOverTime()
+	public void EffectsChangeAlphaScaleRotationAndVelocityOverTime()
 	{
 		var go = new GameObject("Effects");
 		var group = go.AddComponent<CanvasGroup>();
@@ -560,7 +560,7 @@ public class JobTests : Play
 	}
 
 	[Fact]
-	public void Job24_SpawnScriptsSpawnsTheColourInLineAtAFreePoint()
+	public void SpawnScriptsSpawnsTheColourInLineAtAFreePoint()
 	{
 		StartEndless();
 		var spawner = Script<SpawnScripts>();
@@ -593,7 +593,7 @@ public class JobTests : Play
 	}
 
 	[Fact]
-	public void Job25_ExplosionsPushBallsAwayAndWindPushesWhatEnteredWhileOpen()
+	public void ExplosionsPushBallsAwayAndWindPushesWhatEnteredWhileOpen()
 	{
 		Load("Game");
 		Script<UIManager>().PlayGumBallButton();
